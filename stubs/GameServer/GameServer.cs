@@ -56,7 +56,7 @@ namespace InterMsg
 					}
 				}
 			}
-			catch (Exception e) when (e is IOException || e is EndOfStreamException || e is ObjectDisposedException)
+			catch (Exception e) when (e is IOException || e is ObjectDisposedException)
 			{
 			}
 		}
