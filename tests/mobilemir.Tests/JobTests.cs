@@ -206,6 +206,9 @@ namespace mobilemir.Tests
 			Assert.Equal("Bob", members[1]["name"]);
 			s.Send("GROUP_STATE", "16164|i:6|i:2|i:1|i:400|i:100|i:410|i:120|i:40|i:1|i:250|i:90|i:380|i:90|i:33");
 			Assert.Equal(250, members[1]["hp"]);
+			s.Send("GROUP_INFO_CHANGE", "16163|i:6|i:0|s:Band|s:Rex|i:2|s:Bob|i:33|i:2|i:1|i:0|i:0|s:Ann|i:20|i:0|i:1|i:0|i:0");
+			s.Send("GROUP_INFO_CHANGE", "16163|i:6|i:0|s:Band|s:Rex|i:2|s:Bob|i:33|i:2|i:1|i:0|i:0|s:Ann|i:20|i:0|i:1|i:0|i:0");
+			Assert.Equal(250, s.mClient.mMainCharacter.mGroupMembers[0]["hp"]);
 		}
 
 		[Fact]

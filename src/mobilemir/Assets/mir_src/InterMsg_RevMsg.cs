@@ -1215,7 +1215,7 @@ namespace InterMsg
 					member.Add("rebornlevel", mMsg.readInt());
 					for(int j=0; j<tempmember.Length;j++)
 					{
-						if (tempmember[j][("name")] == member["name"])
+						if (Equals(tempmember[j][("name")], member["name"]) && tempmember[j].ContainsKey("state"))
 						{
 							member["state"]=tempmember[j]["state"];
 							member["hp"]=tempmember[j]["hp"];
