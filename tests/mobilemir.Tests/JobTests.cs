@@ -208,7 +208,7 @@ namespace mobilemir.Tests
 			Assert.Equal(250, members[1]["hp"]);
 			s.Send("GROUP_INFO_CHANGE", "16163|i:6|i:0|s:Band|s:Rex|i:2|s:Bob|i:33|i:2|i:1|i:0|i:0|s:Ann|i:20|i:0|i:1|i:0|i:0");
 			s.Send("GROUP_INFO_CHANGE", "16163|i:6|i:0|s:Band|s:Rex|i:2|s:Bob|i:33|i:2|i:1|i:0|i:0|s:Ann|i:20|i:0|i:1|i:0|i:0");
-			Assert.Equal(250, s.mClient.mMainCharacter.mGroupMembers[0]["hp"]);
+			Assert.Equal(250, members[0]["hp"]);
 		}
 
 		[Fact]
