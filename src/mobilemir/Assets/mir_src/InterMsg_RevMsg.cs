@@ -358,9 +358,9 @@ namespace InterMsg
 
 			case 12801:
 				{
-					int mMoveStepRes = mMsg.readInt();
-					if (mMoveStepRes >= 0)
-						this.mMoveStepRes = mMoveStepRes;
+					int moveStepRes = mMsg.readInt();
+					if (moveStepRes >= 0)
+						mMoveStepRes = moveStepRes;
 					Dictionary<object,object> obj = new Dictionary<object, object>();
 					obj.Add("dir",mMsg.readInt());
 					obj.Add("newy",mMsg.readInt());
@@ -368,17 +368,17 @@ namespace InterMsg
 					mMainCharacter.mDir = (int)obj["dir"];
 					mMainCharacter.mX = (int)obj["newx"];
 					mMainCharacter.mY = (int)obj["newy"];
-					if (mMoveStep == this.mMoveStepRes)
+					if (mMoveStep == mMoveStepRes)
 					{
 						
-						if(mMoveStepRes<0)
+						if(moveStepRes<0)
 						{
 							obj.Add ("srcid", mMainCharacter.mID);
 							InterClientEvent.Call_INTER_WALK(obj);
 						}
 						else
 						{
-							obj.Add ("moveStep", mMoveStepRes);
+							obj.Add ("moveStep", moveStepRes);
 							InterClientEvent.Call_WALK_RES(obj);
 						}
 					}
@@ -389,16 +389,16 @@ namespace InterMsg
 				{
 					Dictionary<object,object> obj = new Dictionary<object, object>();
 					obj.Add("newx",mMsg.readInt());
-					int mMoveStepRes = mMsg.readInt();
-					if (mMoveStepRes >= 0)
-						this.mMoveStepRes = mMoveStepRes;
+					int moveStepRes = mMsg.readInt();
+					if (moveStepRes >= 0)
+						mMoveStepRes = moveStepRes;
 					obj.Add("dir",mMsg.readInt());
 					obj.Add("newy",mMsg.readInt());
 					mMainCharacter.mDir = (int)obj["dir"];
 					mMainCharacter.mX = (int)obj["newx"];
 					mMainCharacter.mY = (int)obj["newy"];
-					obj.Add("moveStep",mMoveStepRes);
-					if (mMoveStep == this.mMoveStepRes && mMoveStepRes<0)
+					obj.Add("moveStep",moveStepRes);
+					if (mMoveStep == mMoveStepRes && moveStepRes<0)
 					{
 						obj.Add ("srcid", mMainCharacter.mID);
 						InterClientEvent.Call_RUN(obj);
