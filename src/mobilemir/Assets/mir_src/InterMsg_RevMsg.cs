@@ -781,11 +781,11 @@ namespace InterMsg
                         }
                     }
 
-                    Dictionary<object, object> obj2 = new Dictionary<object, object>();
-                    obj2.Add("skill_isactive", isactive);
-                    obj2.Add("skill_type", skilltypeid);
+                    Dictionary<object, object> obj = new Dictionary<object, object>();
+                    obj.Add("skill_isactive", isactive);
+                    obj.Add("skill_type", skilltypeid);
 
-					InterClientEvent.Call_SKILL_CHANGE(obj2);
+					InterClientEvent.Call_SKILL_CHANGE(obj);
 				}
 				break;
 
@@ -1306,9 +1306,9 @@ namespace InterMsg
 				
 			case 12992:
 				{
-				 Dictionary<object,object> obj4 = new Dictionary<object, object>();
-				obj4.Add("name",readString(mMsg));
-				InterClientEvent.Call_PLAYER_TITLE(obj4);
+				 Dictionary<object,object> obj = new Dictionary<object, object>();
+				obj.Add("name",readString(mMsg));
+				InterClientEvent.Call_PLAYER_TITLE(obj);
 				}
 				break;
 				
@@ -1324,13 +1324,13 @@ namespace InterMsg
 				break;
 			case 16176:
 				{
-				UInt32 srcidd=mMsg.readUnsignedInt();
+				UInt32 srcid=mMsg.readUnsignedInt();
 				int showflag=mMsg.readInt();
                 lock (mMap.mGhosts)
                 {
-                    if (mMap.mGhosts.ContainsKey(srcidd.ToString()))
+                    if (mMap.mGhosts.ContainsKey(srcid.ToString()))
                     {
-                        InterGhost aGhost = mMap.mGhosts[srcidd.ToString()];
+                        InterGhost aGhost = mMap.mGhosts[srcid.ToString()];
                         aGhost.mNpcShowFlags = showflag;
                         InterClientEvent.Call_NPC_SHOW_FLAGS(aGhost);
                     }
