@@ -28,8 +28,8 @@ namespace InterMsg
 					int result = mMsg.readInt();
 					if (result == 100)
 					{
-                        startdt = DateTime.Now.ToLocalTime();
-                        mPingTick = UInt32.Parse(this.getcurtime().ToString());
+                        startdt = DateTime.Now;
+                        mPingTick = (UInt32)this.getcurtime();
 						mPingWatchDog++;
 						
 						ByteArray aMsg = BuildBA(15120);
@@ -560,7 +560,7 @@ namespace InterMsg
 				break;
 
 			case 13201:
-				mVcoinShopNpcID = (UInt32)mMsg.readInt();
+				mVcoinShopNpcID = mMsg.readUnsignedInt();
 				mVcoinShopNpc.mName = PromptString.cVcoinShop;
 				InterClientEvent.Call_VCOIN_SHOP_LIST(null);
 				break;
@@ -589,7 +589,7 @@ namespace InterMsg
 					obj.Add("change", mMsg.readInt());
 					obj.Add("ttdelay", mMsg.readInt());
 					obj.Add("attacker",mMsg.readInt());
-					obj.Add("tttime", (Int32)(this.getcurtime() + (Int32)obj["ttdelay"]));
+					obj.Add("tttime", this.getcurtime() + (Int32)obj["ttdelay"]);
 					obj.Add("flags", mMsg.readInt());
 					mDelayMsg.Add(obj);
 					break;
@@ -600,7 +600,7 @@ namespace InterMsg
 					obj.Add("msgid", 16133);
 					obj.Add("srcid",mMsg.readUnsignedInt());
 					obj.Add("ttdelay", mMsg.readInt());
-					obj.Add("tttime", (Int32)(this.getcurtime() + (Int32)obj["ttdelay"]));
+					obj.Add("tttime", this.getcurtime() + (Int32)obj["ttdelay"]);
 					obj.Add("remainAliveTimes", mMsg.readInt());
 					obj.Add("specialDead", mMsg.readInt());
 					obj.Add("attacker",mMsg.readInt());
