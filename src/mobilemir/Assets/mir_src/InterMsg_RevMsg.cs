@@ -749,8 +749,7 @@ namespace InterMsg
 				
 			case 16136:
 				{
-					int skilltypeid = -1; 
-					skilltypeid = mMsg.readInt();
+					int skilltypeid = mMsg.readInt();
 					int skilllevel = mMsg.readInt();
 					int skillexp = mMsg.readInt();
 					int skillParam = mMsg.readInt();
@@ -831,9 +830,9 @@ namespace InterMsg
                     {
                         if (mMap.mGhosts.ContainsKey(obj["id"].ToString()))
                         {
-                            if (((uint)obj["id"]) == mMainCharacter.mID)
+                            if ((uint)obj["id"] == mMainCharacter.mID)
                             {
-                                obj.Add("hp_change", ((int)obj["hp"] - mMainCharacter.mHp));
+                                obj.Add("hp_change", (int)obj["hp"] - mMainCharacter.mHp);
                             }
                             mMap.mGhosts[obj["id"].ToString()].mHp = (int)obj["hp"];
                             mMap.mGhosts[obj["id"].ToString()].mMp = (int)obj["mp"];
@@ -1215,7 +1214,7 @@ namespace InterMsg
 					member.Add("rebornlevel", mMsg.readInt());
 					for(int j=0; j<tempmember.Length;j++)
 					{
-						if (Equals(tempmember[j][("name")], member["name"]) && tempmember[j].ContainsKey("state"))
+						if (Equals(tempmember[j]["name"], member["name"]) && tempmember[j].ContainsKey("state"))
 						{
 							member["state"]=tempmember[j]["state"];
 							member["hp"]=tempmember[j]["hp"];
