@@ -4,7 +4,7 @@ using Xunit;
 
 namespace mobilemir.Tests
 {
-	// The rules and branches the jobs rest on.
+	// The rules and branches the features rest on.
 	public class RuleTests
 	{
 		[Fact]

@@ -6,8 +6,8 @@ using Xunit;
 
 namespace mobilemir.Tests
 {
-	// One test a job: the server's messages of that job through ParseMsg and its handlers.
-	public class JobTests
+	// One test a feature of the client: the server's messages of that feature through ParseMsg and its handlers.
+	public class FeatureTests
 	{
 		[Fact]
 		public void ConnectAndKeepAlive()
