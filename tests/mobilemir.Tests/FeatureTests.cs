@@ -206,6 +206,7 @@ namespace mobilemir.Tests
 			Assert.Equal("Bob", members[1]["name"]);
 			s.Send("GROUP_STATE", "16164|i:6|i:2|i:1|i:400|i:100|i:410|i:120|i:40|i:1|i:250|i:90|i:380|i:90|i:33");
 			Assert.Equal(250, members[1]["hp"]);
+			// The same change twice: Bob keeps his state both times, and Ann, who has none yet, is carried over without one.
 			s.Send("GROUP_INFO_CHANGE", "16163|i:6|i:0|s:Band|s:Rex|i:2|s:Bob|i:33|i:2|i:1|i:0|i:0|s:Ann|i:20|i:0|i:1|i:0|i:0");
 			s.Send("GROUP_INFO_CHANGE", "16163|i:6|i:0|s:Band|s:Rex|i:2|s:Bob|i:33|i:2|i:1|i:0|i:0|s:Ann|i:20|i:0|i:1|i:0|i:0");
 			Assert.Equal(250, members[0]["hp"]);
